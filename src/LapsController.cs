@@ -49,11 +49,6 @@ public class LapsController : MonoBehaviour
 	/// </summary>
 	private bool istrigger = true;
 
-	/// <summary>
-	/// Stays true until this racer takes the third slot; read by the 50 s failure check.
-	/// </summary>
-	private bool failed = true;
-
 	private void Start()
 	{
 		timcntr = GameObject.Find("_timer").GetComponent<TimeCounter>();
@@ -97,7 +92,7 @@ public class LapsController : MonoBehaviour
 						StartCoroutine(_stop());
 					}
 					// Started only by the first finisher; after 50 s it shows the Failed panel if
-					// this component's flag is still set.
+					// no racer has taken the third slot.
 					StartCoroutine(_levelfailed());
 					if (obj.tag == "PlayerFinish" && base.gameObject.tag == "Player")
 					{
@@ -165,7 +160,6 @@ public class LapsController : MonoBehaviour
 						base.gameObject.GetComponent<splineMove>().ChangeSpeed(base.gameObject.GetComponent<splineMove>().speed / 2f);
 						StartCoroutine(_stop());
 					}
-					failed = false;
 				}
 			}
 			else
@@ -195,7 +189,7 @@ public class LapsController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(50f);
 
-		if (failed)
+		if (third == null)
 		{
 			GameObject.Find("Failed").transform.GetChild(0).gameObject.SetActive(value: true);
 		}

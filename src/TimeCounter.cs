@@ -34,14 +34,17 @@ public class TimeCounter : MonoBehaviour
 
 	public void CountDown()
 	{
+		// Rescheduling here keeps the chain going while this object stays active.
+		Start();
 		if (Seconds == 59f)
 		{
 			plusMinute();
 			Seconds = 0f;
 		}
-		// Rescheduling here keeps the chain going while this object stays active.
-		Start();
-		plusSeconds();
+		else
+		{
+			plusSeconds();
+		}
 	}
 
 	public void plusMinute()
