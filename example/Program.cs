@@ -1,5 +1,4 @@
-// The example: plays Unity's part for one run through the game's scenes and prints what the scripts did. The prefs
-// last from one run to the next, as between launches of the game.
+// The example: plays Unity's part for one run through the game's scenes and prints what the scripts did.
 using System;
 using System.Linq;
 using SWS;

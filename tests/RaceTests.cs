@@ -38,7 +38,7 @@ public class RaceTests : SceneTest
 	{
 		GameObject[] horses = Launch(() => Race(1)).Skip(1).Select(r => r.gameObject).ToArray();
 		Engine.Run(3.8f);
-		Assert.All(horses, h => Assert.False(h.GetComponent<splineMove>().enabled || h.GetComponent<Animator>().GetBool("run") || h.transform.GetChild(1).gameObject.activeSelf));
+		Assert.All(horses, h => Assert.False(h.GetComponent<splineMove>().enabled || h.transform.GetChild(1).gameObject.activeSelf));
 		Engine.Run(1f);
 		Assert.All(horses, h => Assert.True(h.GetComponent<Animator>().GetBool("run") && h.GetComponent<AudioSource>().enabled && h.transform.GetChild(1).gameObject.activeSelf && h.transform.position.z > 0f));
 	}

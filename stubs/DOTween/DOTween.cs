@@ -11,7 +11,7 @@ public enum RotateMode { LocalAxisAdd }
 
 public class Tween
 {
-	static List<Tween> tweens = new List<Tween>();
+	static List<Tween> tweens = new();
 
 	static GameObject runner;
 

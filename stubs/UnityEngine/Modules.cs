@@ -1,6 +1,5 @@
 // Stand-in for Unity's UI, navigation, event and scene modules: only the members that src/ and the host use.
 using System;
-using UnityEngine;
 
 namespace UnityEngine.UI
 {

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): not Unity, only the members that src/ and the other stand-ins call,
-// with a frame loop (Engine) that the host steps by simulated time in place of the player.
+// Plain stand-in for the Unity engine: only the members that src/ and the other stand-ins call, and a frame loop
+// (Engine) that the host steps by simulated time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -233,7 +233,7 @@ public static class Time
 	public static float time { get; internal set; }
 }
 
-// Kept in a file outside the repo, in the home folder unless PLAYERPREFS names another, so values last from one run to the next.
+// Kept in a file outside the repo (PLAYERPREFS names it, else the home folder's), so values last between runs.
 public static class PlayerPrefs
 {
 	static string file => Environment.GetEnvironmentVariable("PLAYERPREFS") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".racing-playerprefs");
