@@ -20,6 +20,11 @@ public class SoundManager : MonoBehaviour
 		{
 				// Instance is set in Start, not Awake, so calls from other objects' Awake may
 				// still see it null.
+				if (Instance != null && Instance != this)
+				{
+						Destroy (gameObject);
+						return;
+				}
 				Instance = this;
 				// Keeps this object, and so its AudioSource, alive across scene loads.
 				DontDestroyOnLoad (gameObject);

@@ -153,5 +153,8 @@ public class RaceTests : SceneTest
 		SceneManager.LoadScene("Main Menu");
 		Engine.Run(Time.deltaTime);
 		Assert.True(GameObject.Find("SoundManager") == sound.gameObject && GameObject.Find("_timer") == null);
+		Race(1);
+		Engine.Run(Time.deltaTime);
+		Assert.Same(sound, SoundManager.Instance);
 	}
 }

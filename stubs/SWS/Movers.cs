@@ -10,10 +10,8 @@ namespace SWS;
 
 public class splineMove : MonoBehaviour
 {
-	// The path, in order.
 	public Vector3[] waypoints;
 
-	// Units a second.
 	public float speed = 5f;
 
 	// Starts moving in Start, so enabling a disabled one starts it.

@@ -18,7 +18,6 @@ public static class Engine
 
 	static List<(MonoBehaviour owner, IEnumerator routine, float at)> routines = new();
 
-	// Runs frames of Time.deltaTime for this much simulated time.
 	public static void Run(float seconds)
 	{
 		for (float t = 0f; t < seconds; t += Time.deltaTime)
@@ -107,6 +106,8 @@ public class Object
 	public static bool operator !=(Object a, Object b) => !(a == b);
 
 	public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>().FirstOrDefault();
+
+	public static void Destroy(Object target) => target.dead = Engine.scene.Remove((GameObject)target);
 
 	public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 }
