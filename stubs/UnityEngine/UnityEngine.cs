@@ -84,12 +84,7 @@ public static class Engine
 
 	static void Drop(bool all)
 	{
-		foreach (GameObject g in scene.Where(g => all || !g.kept).ToList())
-		{
-			scene.Remove(g);
-			g.dead = true;
-			g.components.ForEach(c => c.dead = true);
-		}
+		scene.Where(g => all || !g.kept).ToList().ForEach(Object.Destroy);
 		nextScene = null;
 	}
 }
@@ -107,7 +102,12 @@ public class Object
 
 	public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>().FirstOrDefault();
 
-	public static void Destroy(Object target) => target.dead = Engine.scene.Remove((GameObject)target);
+	public static void Destroy(GameObject target)
+	{
+		Engine.scene.Remove(target);
+		target.dead = true;
+		target.components.ForEach(c => c.dead = true);
+	}
 
 	public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 }
