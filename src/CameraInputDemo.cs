@@ -38,8 +38,7 @@ public class CameraInputDemo : MonoBehaviour
 		if (myMove.tween == null || !myMove.tween.IsPlaying())
 		{
 			GUI.Box(new Rect(Screen.width - 150, Screen.height / 2, 150f, 100f), string.Empty);
-			Rect position = new Rect(Screen.width - 130, Screen.height / 2 + 10, 110f, 90f);
-			GUI.Label(position, infoText);
+			GUI.Label(new Rect(Screen.width - 130, Screen.height / 2 + 10, 110f, 90f), infoText);
 		}
 	}
 

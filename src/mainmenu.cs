@@ -54,7 +54,7 @@ public class mainmenu : MonoBehaviour
 		{
 			rateUsDlg.SetActive(true);
 		}
-		PlayerPrefs.SetInt("RateValue", Value = Value + 1);
+		PlayerPrefs.SetInt("RateValue", Value + 1);
 	}
 
 	private void Update()
