@@ -107,11 +107,11 @@ public class LapsController : MonoBehaviour
 						GameObject.FindGameObjectWithTag("Panel").transform.GetChild(4).GetComponent<ButtonHandler>().SetAxisNeutralState();
 						GameObject.FindGameObjectWithTag("Panel").SetActive(value: false);
 						// After the player finishes, the opponent cameras take over the view.
-						GameObject[] array = GameObject.FindGameObjectsWithTag("OppoCamera");
-						for (int i = 0; i < array.Length; i++)
+						GameObject[] cameras = GameObject.FindGameObjectsWithTag("OppoCamera");
+						for (int i = 0; i < cameras.Length; i++)
 						{
-							print(array[i].name);
-							array[i].GetComponent<Camera>().enabled = true;
+							print(cameras[i].name);
+							cameras[i].GetComponent<Camera>().enabled = true;
 						}
 					}
 				}
@@ -130,10 +130,10 @@ public class LapsController : MonoBehaviour
 					if (obj.tag == "PlayerFinish" && base.gameObject.tag == "Player")
 					{
 						GameObject.FindGameObjectWithTag("Panel").SetActive(value: false);
-						GameObject[] array = GameObject.FindGameObjectsWithTag("OppoCamera");
-						for (int i = 0; i < array.Length; i++)
+						GameObject[] cameras = GameObject.FindGameObjectsWithTag("OppoCamera");
+						for (int i = 0; i < cameras.Length; i++)
 						{
-							array[i].GetComponent<Camera>().enabled = true;
+							cameras[i].GetComponent<Camera>().enabled = true;
 						}
 					}
 				}

@@ -38,8 +38,8 @@ public class RefillStamina : MonoBehaviour
 		}
 	}
 
-	public void setpress(bool temp)
+	public void setpress(bool press)
 	{
-		pressed = temp;
+		pressed = press;
 	}
 }
